@@ -1,0 +1,245 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Text;
+
+
+namespace GarvoNor
+{
+    public class LogText
+    {
+        private const string LOG_ENTRYN_CR_SIGN = "$entrycr$";
+        private const string LOG_ENTRYN_LF_SIGN = "$entrynewline$";
+        private const string LOG_ENTRYN_TAB_SIGN = "$entrytab$";
+        private const string LOG_ENTRYN_SPACE_SIGN = "$entryspace$";
+
+        public static bool Save_Log_entry(string filename, string entry, string val)
+        {
+            // Spaces, tabs and line breaks are replaced by markers because the reader strips
+            // spaces and splits lines; Load_Log_entry reverses these in the same set.
+            val = val.Replace("\r", LOG_ENTRYN_CR_SIGN);
+            val = val.Replace("\n", LOG_ENTRYN_LF_SIGN);
+            val = val.Replace(" ", LOG_ENTRYN_SPACE_SIGN);
+            val = val.Replace("\t", LOG_ENTRYN_TAB_SIGN);
+
+            // An empty file is created first so the read below never fails on a first save.
+            if (!File.Exists(filename + ".inf"))
+            {
+                FileStream tmp_fs = File.Create(filename + ".inf");
+                tmp_fs.Close();
+            }
+            FileStream fs_read = new FileStream(filename + ".inf", FileMode.Open, FileAccess.Read);
+            StreamReader sr = new StreamReader(fs_read, Encoding.Default);
+            string data = "";
+            bool ret = false;
+            while (!sr.EndOfStream)
+            {
+                string line = sr.ReadLine();
+                string[] slpits = line.Split('=');
+                // Any line without exactly one '=' aborts the save and leaves the file unchanged,
+                // so a value holding '=' makes every later save to this file fail.
+                if (slpits.Length != 2)
+                {
+                    sr.Close();
+                    fs_read.Close();
+                    return false;
+                }
+                slpits[0] = slpits[0].Replace(" ", "");
+                slpits[1] = slpits[1].Replace(" ", "");
+                if (slpits[0] == entry)
+                {
+                    // Only the first matching key is rewritten; later duplicates are dropped.
+                    if (!ret)
+                    {
+                        data = data + entry + " = " + val + "\r\n";
+                        ret = true;
+                    }
+                    /* remove other entries */
+                }
+                else
+                {
+                    data = data + line + "\r\n";
+                }
+            }
+            if (!ret)
+                data = data + entry + " = " + val + "\r\n";
+            sr.Close();
+            fs_read.Close();
+
+            // The whole file is rebuilt in memory and then overwritten, so other keys keep their
+            // order.
+            fs_read = new FileStream(filename + ".inf", FileMode.Create, FileAccess.Write);
+            StreamWriter sw = new StreamWriter(fs_read, Encoding.Default);
+            sw.Write(data);
+            sw.Close();
+            fs_read.Close();
+            return true;
+        }
+        public static void Save_Log_entry(string filename, string form_name, ComboBox box)
+        {
+            // Keys are form name, underscore and control name, so the same combo box name on two
+            // forms stays separate.
+            Save_Log_entry(filename, form_name + "_" + box.Name, box.SelectedIndex.ToString());
+        }
+        public static void Load_Log_entry(string filename, string form_name, ComboBox box)
+        {
+            string data = Load_Log_entry(filename, form_name + "_" + box.Name);
+            int index;
+            // A missing or unreadable entry parses as 0, so the first item is selected when the
+            // box has any.
+            int.TryParse(data, out index);
+            if (box.Items.Count > index)
+                box.SelectedIndex = index;
+        }
+
+        public static string Load_Log_entry(string filename, string entry)
+        {
+            FileStream fs_read = new FileStream(filename + ".inf", FileMode.OpenOrCreate, FileAccess.Read);
+            StreamReader sr = new StreamReader(fs_read, Encoding.Default);
+            string data = "";
+            while (!sr.EndOfStream)
+            {
+                string line = sr.ReadLine();
+                // Lines without '=' are skipped here, unlike in Save_Log_entry.
+                if (!line.Contains("="))
+                    continue;
+                string[] slpits = line.Split('=');
+                if (slpits.Length != 2)
+                {
+                    sr.Close();
+                    fs_read.Close();
+                    data = "";
+                    return data;
+                }
+                slpits[0] = slpits[0].Replace(" ", "");
+                slpits[1] = slpits[1].Replace(" ", "");
+                // If a key appears more than once, the last match wins.
+                if (slpits[0] == entry)
+                {
+                    data = slpits[1];
+                }
+            
+            }
+            sr.Close();
+            fs_read.Close();
+            data = data.Replace(LOG_ENTRYN_CR_SIGN, "\r");
+            data = data.Replace(LOG_ENTRYN_LF_SIGN, "\n");
+            data = data.Replace(LOG_ENTRYN_SPACE_SIGN, " ");
+            data = data.Replace(LOG_ENTRYN_TAB_SIGN, "\t");
+            return data;
+        }
+
+        
+        public static string[][] Load_inf(string filename, char divder, int max_columns)
+        {
+            FileStream fs_read = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Read);
+            StreamReader sr = new StreamReader(fs_read, Encoding.Default);
+            int rows = 0;
+            while (!sr.EndOfStream)
+            {
+                string line = sr.ReadLine();
+                // Lines starting with '%' are comments and are not counted.
+                if (line.ToCharArray()[0] == '%')
+                    continue;
+                rows++;
+            }
+            sr.Close();
+            fs_read.Close();
+            fs_read = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Read);
+            sr = new StreamReader(fs_read, Encoding.Default);
+            string[][] ret = new string[rows][];
+            rows = 0;
+            while (!sr.EndOfStream)
+            {
+                string line = sr.ReadLine();
+                if (line.ToCharArray()[0] == '%')
+                    continue;
+                string[] divs = line.Split(divder);
+                // Rows with too many columns are skipped here but were counted above, so the
+                // trailing slots of the result stay null.
+                if (divs.Length > max_columns)
+                    continue;
+                ret[rows] = divs;
+                rows++;
+            }
+            sr.Close();
+            fs_read.Close();
+
+            return ret;
+        }
+
+        public static string Set_Save_File(string DefaultExt, string Title, string Filter, string FileName)
+        {
+            FileDialog fd = new SaveFileDialog();
+            fd.DefaultExt = DefaultExt;
+            fd.Title = Title;
+            fd.Filter = Filter;
+            fd.FileName = FileName;
+            if (fd.ShowDialog() == DialogResult.OK)
+                return fd.FileName;
+            return "";
+        }
+        public static string Set_Load_File(string DefaultExt, string Title, string Filter, string FileName)
+        {
+            FileDialog fd = new OpenFileDialog();
+            fd.DefaultExt = DefaultExt;
+            fd.Title = Title;
+            fd.Filter = Filter;
+            fd.FileName = FileName;
+            // The directory is seeded with the same name so the dialog opens near the previous
+            // file.
+            fd.InitialDirectory = FileName;
+            fd.ShowDialog();
+
+            // FileName is returned whether or not the user confirmed; on cancel it is the name
+            // passed in.
+            return fd.FileName;
+        }
+
+        public static double[] Load_Text_to_Doubles(string pathname)
+        {
+            if (pathname == "")
+            {
+                return null;
+            }
+            double[] vals = null;
+            try
+            {
+                FileStream fs_read = new FileStream(pathname, FileMode.Open, FileAccess.Read);
+                StreamReader sr = new StreamReader(fs_read, Encoding.Default);
+                int size = 0;
+                // The file is read twice: once to size the array, once to parse each line.
+                while (!sr.EndOfStream){sr.ReadLine(); size++;}
+                if (size <= 0) return null;
+                vals = new double[size];
+                sr.Close(); fs_read.Close();
+                fs_read = new FileStream(pathname, FileMode.Open, FileAccess.Read);
+                sr = new StreamReader(fs_read, Encoding.Default);
+                for (int i = 0; i < vals.Length; i++)
+                {
+                    string line = sr.ReadLine();
+                    vals[i] = double.Parse(line);
+                }
+                sr.Close(); fs_read.Close();
+                return vals;
+            }
+            catch (Exception)
+            {
+                // On a read or parse failure the partly filled array is returned, with zeros after
+                // the bad line, or null if the failure came before sizing.
+                return vals;
+            }
+        }
+
+        public static void Save_inf(string filename, string data)
+        {
+
+            // FileMode.Create truncates any existing file.
+            FileStream fs_output = new FileStream(filename, FileMode.Create, FileAccess.Write);
+            StreamWriter sr = new StreamWriter(fs_output, Encoding.Default);
+            sr.Write(data);
+            sr.Close(); fs_output.Close();
+
+        }
+    }
+}
