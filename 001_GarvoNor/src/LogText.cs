@@ -189,11 +189,9 @@ namespace GarvoNor
             // The directory is seeded with the same name so the dialog opens near the previous
             // file.
             fd.InitialDirectory = FileName;
-            fd.ShowDialog();
-
-            // FileName is returned whether or not the user confirmed; on cancel it is the name
-            // passed in.
-            return fd.FileName;
+            if (fd.ShowDialog() == DialogResult.OK)
+                return fd.FileName;
+            return "";
         }
 
         public static double[] Load_Text_to_Doubles(string pathname)

@@ -6,6 +6,9 @@ using System.Text.RegularExpressions;
 
 namespace IxbeLor
 {
+    /// <summary>
+    /// Receives a single success or failure flag.
+    /// </summary>
     public delegate void USB_Stick_Programer_Callback( bool success );
 
     public partial class USB_Stick_Programer : UserControl
