@@ -29,28 +29,28 @@ namespace IxbeLor
             // Multi-byte fields use BitConverter order, which is little-endian on Windows.
             byte[] temp = new byte[80];
 
-            // Frequencies are scaled by 1e7 and truncated to an unsigned integer, e.g. 2.4 becomes
+            // Frequencies are scaled by 1e7 and rounded to an unsigned integer, e.g. 2.4 becomes
             // 24000000. A negative value does not convert to a meaningful unsigned count.
-            Array.Copy(BitConverter.GetBytes((UInt64)(Config.sys_freq * 1e7)), 0, temp,  0, 8);
+            Array.Copy(BitConverter.GetBytes((UInt64)Math.Round(Config.sys_freq * 1e7)), 0, temp,  0, 8);
 
-            Array.Copy(BitConverter.GetBytes((UInt64)(Config.sweep.f0 * 1e7)), 0, temp,  8, 8);
-            Array.Copy(BitConverter.GetBytes((UInt64)(Config.sweep.f1 * 1e7)), 0, temp, 16, 8);
-            Array.Copy(BitConverter.GetBytes((UInt64)(Config.sweep.f_stp * 1e7)), 0, temp, 24, 8);
-            // Amplitudes keep two decimals as hundredths in a signed 16-bit field, e.g. -12.34
+            Array.Copy(BitConverter.GetBytes((UInt64)Math.Round(Config.sweep.f0 * 1e7)), 0, temp,  8, 8);
+            Array.Copy(BitConverter.GetBytes((UInt64)Math.Round(Config.sweep.f1 * 1e7)), 0, temp, 16, 8);
+            Array.Copy(BitConverter.GetBytes((UInt64)Math.Round(Config.sweep.f_stp * 1e7)), 0, temp, 24, 8);
+            // Amplitudes are rounded to hundredths in a signed 16-bit field, e.g. -12.34
             // becomes -1234; values outside about ±327.67 do not fit.
-            Array.Copy(BitConverter.GetBytes((Int16)(Config.sweep.amp * 100)), 0, temp, 32, 2);
+            Array.Copy(BitConverter.GetBytes((Int16)Math.Round(Config.sweep.amp * 100)), 0, temp, 32, 2);
             temp[34] = Config.sweep.dir;
             // Dwell is truncated to whole units, with no scaling.
             Array.Copy(BitConverter.GetBytes((UInt32)Config.sweep.stay), 0, temp, 36, 4);
 
-            Array.Copy(BitConverter.GetBytes((UInt64)(Config.puls.f * 1e7)), 0, temp, 40, 8);
+            Array.Copy(BitConverter.GetBytes((UInt64)Math.Round(Config.puls.f * 1e7)), 0, temp, 40, 8);
             Array.Copy(BitConverter.GetBytes((UInt32)Config.puls.P), 0, temp, 48, 4);
             Array.Copy(BitConverter.GetBytes((UInt32)Config.puls.Cycle), 0, temp, 52, 4);
-            Array.Copy(BitConverter.GetBytes((Int16)(Config.puls.amp * 100)), 0, temp, 56, 2);
+            Array.Copy(BitConverter.GetBytes((Int16)Math.Round(Config.puls.amp * 100)), 0, temp, 56, 2);
 
             // Time is already a UInt32 and is copied without scaling.
             Array.Copy(BitConverter.GetBytes(Config.time), 0, temp, 64, 4);
-            Array.Copy(BitConverter.GetBytes((Int16)(Config.amp * 100)), 0, temp, 68, 2);
+            Array.Copy(BitConverter.GetBytes((Int16)Math.Round(Config.amp * 100)), 0, temp, 68, 2);
 
 
             temp[70] = Config.modu;

@@ -831,7 +831,6 @@ namespace IxbeLor
             this.Name = "USB_Stick_Programer";
             this.Size = new System.Drawing.Size(1040, 451);
             this.Load += new System.EventHandler(this.USB_Stick_Programer_Load);
-            this.EnabledChanged += new System.EventHandler(this.USB_Stick_Programer_Load);
             this.m_pan_Puls.ResumeLayout(false);
             this.m_pan_Puls.PerformLayout();
             this.m_pan_Sweep.ResumeLayout(false);

@@ -237,6 +237,7 @@ namespace IxbeLor
         {            
             USB_Stick_Program new_prog = Get_Program_From_Editor();
             m_Prog_List.Add(new_prog);
+            m_Program_Selected = new_prog;
             m_List.BeginUpdate();
             m_List.Items.Add(new_prog.To_ListViewItem());
             Refresh_List_TimeOrder();
@@ -389,6 +390,8 @@ namespace IxbeLor
         /// </summary>
         private void m_tb_Program_Type_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (null != m_Program_Selected)
+                m_Program_Selected.Config.type = (byte)m_tb_Program_Type.SelectedIndex;
             if (m_tb_Program_Type.SelectedIndex != (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL)
             {
                 m_cmb_Modu.Enabled = false;
@@ -424,6 +427,8 @@ namespace IxbeLor
         }
         private void m_cmb_Modu_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (null != m_Program_Selected)
+                m_Program_Selected.Config.modu = (byte)m_cmb_Modu.SelectedIndex;
             // The CW branch also requires the modulation combo to be enabled. While the type is
             // not Signal, picking CW leaves the panels as they were.
             if (   (m_cmb_Modu.SelectedIndex == (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_MODULATION_MODE.CW) 
@@ -1040,9 +1045,9 @@ namespace IxbeLor
         }
 
         /// <summary>
-        /// This handler is also wired to EnabledChanged, so every enable or disable resets the
-        /// three combos to index 0. Through their change handlers, that can rewrite the selected
-        /// step's type and modulation.
+        /// Runs on Load only: the combos' change handlers write into the selected step, so a reset
+        /// on every enable or disable (Mono disables the form for each message box) would rewrite
+        /// its type and modulation.
         /// </summary>
         private void USB_Stick_Programer_Load(object sender, EventArgs e)
         {
