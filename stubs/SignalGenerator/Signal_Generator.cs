@@ -4,6 +4,7 @@
 // one message. It generates no signal and has no temperature sensor.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -81,37 +82,26 @@ namespace SignalGenerator
         }
         void Serve(Socket client)
         {
-            using (client)
+            using (NetworkStream stream = new NetworkStream(client, true))
+            using (BinaryReader reader = new BinaryReader(stream))
             {
                 try
                 {
-                    byte[] head;
-                    while ((head = Receive(client, 4)) != null)
+                    while (true)
                     {
-                        byte[] msg = Receive(client, BitConverter.ToInt32(head, 0));
-                        if (msg == null) break;
+                        byte[] msg = reader.ReadBytes(reader.ReadInt32());
                         byte[] answer;
                         lock (m_State) answer = Answer(msg);
                         if (answer == null) continue;
-                        client.Send(BitConverter.GetBytes(answer.Length));
-                        client.Send(answer);
+                        stream.Write(BitConverter.GetBytes(answer.Length), 0, 4);
+                        stream.Write(answer, 0, answer.Length);
                     }
                 }
-                catch (SocketException)
+                catch (IOException)
                 {
                     // The host went away.
                 }
             }
-        }
-        static byte[] Receive(Socket socket, int len)
-        {
-            byte[] ret = new byte[len];
-            for (int got = 0, n; got < len; got += n)
-            {
-                n = socket.Receive(ret, got, len - got, SocketFlags.None);
-                if (n == 0) return null;
-            }
-            return ret;
         }
         /// <summary>
         /// The answer to one message, or null for a message it doesn't know.
