@@ -2,7 +2,8 @@
 // calls VISA_TM makes. Each resource named in the setting VISA_RESOURCES
 // (NAME=host:port;NAME=host:port...) is reached over a TCP socket, and every viWrite or viPrintf
 // goes as one message: a 4-byte little-endian length, then the bytes. It knows no instrument
-// commands.
+// commands. As the C API writes into the caller's buffer, a name or reply is given only as far as
+// the StringBuilder's capacity.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -89,8 +90,9 @@ namespace GarvoNor.VISA
             Session s = Get_Session(vi);
             if (s == null || s.m_Found == null) return VI_ERROR_INV_OBJECT;
             if (s.m_Found.Count == 0) return VI_ERROR_RSRC_NFOUND;
+            string name = s.m_Found.Dequeue();
             desc.Length = 0;
-            desc.Append(s.m_Found.Dequeue());
+            desc.Append(name, 0, Math.Min(name.Length, desc.Capacity));
             return VI_SUCCESS;
         }
         public static int viOpen(int sesn, string name, int mode, int timeout, out int vi)
@@ -199,7 +201,8 @@ namespace GarvoNor.VISA
             if (s == null || s.m_Socket == null) return VI_ERROR_INV_OBJECT;
             int status = Next_Message(s);
             if (status != VI_SUCCESS) return status;
-            arg.Append(Encoding.GetEncoding(28591).GetString(s.m_Message, s.m_Pos, s.m_Message.Length - s.m_Pos));
+            string text = Encoding.GetEncoding(28591).GetString(s.m_Message, s.m_Pos, s.m_Message.Length - s.m_Pos);
+            arg.Append(text, 0, Math.Min(text.Length, arg.Capacity - arg.Length));
             s.m_Pos = s.m_Message.Length;
             return VI_SUCCESS;
         }

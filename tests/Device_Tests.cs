@@ -84,6 +84,7 @@ public class Device_Tests : IDisposable
         M_VISA_Connector con = Host_Connector();
         con.Init(inst, "XYZ");
         Assert.Equal(-1, con.Inst_List_Index);
+        Assert.Equal("USB0::0x0483::0x5740::SG0001::INSTR", con.VISA_Address);
         Assert.False(inst.IsConnected);
     }
 

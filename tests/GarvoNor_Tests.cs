@@ -28,8 +28,10 @@ public class GarvoNor_Tests : IDisposable
         Assert.Equal("new value", LogText.Load_Log_entry(file, "Path"));
         Assert.Equal("1", LogText.Load_Log_entry(file, "Other"));
         Assert.Equal(new[] { "Path = new$entryspace$value", "Other = 1" }, File.ReadAllLines(file + ".inf"));
+        Assert.True(LogText.Save_Log_entry(file, "Url", "a=b"));
         Assert.True(LogText.Save_Log_entry(file, "Path", "a b\tc\r\nd"));
         Assert.Equal("a b\tc\r\nd", LogText.Load_Log_entry(file, "Path"));
+        Assert.Equal("a=b", LogText.Load_Log_entry(file, "Url"));
 
         ComboBox box = new ComboBox() { Name = "m_cb" };
         box.Items.AddRange(new object[] { "a", "b", "c" });
@@ -48,7 +50,7 @@ public class GarvoNor_Tests : IDisposable
     public void J1_A_Line_Without_One_Equals_Sign_Stops_Saves()
     {
         string file = Path.Combine(m_Dir, "Config");
-        LogText.Save_Log_entry(file, "Key", "a=b");
+        File.WriteAllText(file + ".inf", "Key = a=b\r\n");
         Assert.False(LogText.Save_Log_entry(file, "Other", "1"));
         Assert.Equal("", LogText.Load_Log_entry(file, "Key"));
         Assert.Equal(new[] { "Key = a=b" }, File.ReadAllLines(file + ".inf"));
@@ -58,12 +60,12 @@ public class GarvoNor_Tests : IDisposable
     public void J2_Table_Files_Skip_Comments_And_Split_Rows()
     {
         string file = Path.Combine(m_Dir, "table.txt");
-        LogText.Save_inf(file, "% header\r\n1,2,3\r\n4,5\r\n");
+        LogText.Save_inf(file, "% header\r\n1,2,3\r\n\r\n4,5\r\n");
         string[][] rows = LogText.Load_inf(file, ',', 3);
         Assert.Equal(new[] { new[] { "1", "2", "3" }, new[] { "4", "5" } }, rows);
-        // A row with too many columns is counted but left out, so its slot stays null.
+        // A row with too many columns is left out.
         rows = LogText.Load_inf(file, ',', 2);
-        Assert.Equal(new[] { new[] { "4", "5" }, null }, rows);
+        Assert.Equal(new[] { new[] { "4", "5" } }, rows);
     }
 
     [Fact]
@@ -87,9 +89,9 @@ public class GarvoNor_Tests : IDisposable
         string file = Path.Combine(m_Dir, "values.txt");
         File.WriteAllText(file, "1.5\n-2\n3e2\n");
         Assert.Equal(new[] { 1.5, -2, 300 }, LogText.Load_Text_to_Doubles(file));
-        // A bad line leaves the values before it and zeros after it.
+        // A bad line gives null, as a missing file does.
         File.WriteAllText(file, "1\nx\n3\n");
-        Assert.Equal(new[] { 1.0, 0, 0 }, LogText.Load_Text_to_Doubles(file));
+        Assert.Null(LogText.Load_Text_to_Doubles(file));
         Assert.Null(LogText.Load_Text_to_Doubles(""));
         Assert.Null(LogText.Load_Text_to_Doubles(Path.Combine(m_Dir, "missing.txt")));
     }

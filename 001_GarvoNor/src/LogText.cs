@@ -12,15 +12,18 @@ namespace GarvoNor
         private const string LOG_ENTRYN_LF_SIGN = "$entrynewline$";
         private const string LOG_ENTRYN_TAB_SIGN = "$entrytab$";
         private const string LOG_ENTRYN_SPACE_SIGN = "$entryspace$";
+        private const string LOG_ENTRYN_EQUAL_SIGN = "$entryequal$";
 
         public static bool Save_Log_entry(string filename, string entry, string val)
         {
-            // Spaces, tabs and line breaks are replaced by markers because the reader strips
-            // spaces and splits lines; Load_Log_entry reverses these in the same set.
+            // Spaces, tabs, line breaks and '=' are replaced by markers because the reader strips
+            // spaces, splits lines and splits each line on '='; Load_Log_entry reverses these in
+            // the same set.
             val = val.Replace("\r", LOG_ENTRYN_CR_SIGN);
             val = val.Replace("\n", LOG_ENTRYN_LF_SIGN);
             val = val.Replace(" ", LOG_ENTRYN_SPACE_SIGN);
             val = val.Replace("\t", LOG_ENTRYN_TAB_SIGN);
+            val = val.Replace("=", LOG_ENTRYN_EQUAL_SIGN);
 
             // An empty file is created first so the read below never fails on a first save.
             if (!File.Exists(filename + ".inf"))
@@ -36,8 +39,7 @@ namespace GarvoNor
             {
                 string line = sr.ReadLine();
                 string[] slpits = line.Split('=');
-                // Any line without exactly one '=' aborts the save and leaves the file unchanged,
-                // so a value holding '=' makes every later save to this file fail.
+                // Any line without exactly one '=' aborts the save and leaves the file unchanged.
                 if (slpits.Length != 2)
                 {
                     sr.Close();
@@ -126,6 +128,7 @@ namespace GarvoNor
             data = data.Replace(LOG_ENTRYN_LF_SIGN, "\n");
             data = data.Replace(LOG_ENTRYN_SPACE_SIGN, " ");
             data = data.Replace(LOG_ENTRYN_TAB_SIGN, "\t");
+            data = data.Replace(LOG_ENTRYN_EQUAL_SIGN, "=");
             return data;
         }
 
@@ -138,8 +141,11 @@ namespace GarvoNor
             while (!sr.EndOfStream)
             {
                 string line = sr.ReadLine();
-                // Lines starting with '%' are comments and are not counted.
-                if (line.ToCharArray()[0] == '%')
+                // Empty lines, lines starting with '%' (comments) and rows with more than
+                // max_columns columns are not counted.
+                if (line.Length == 0 || line.ToCharArray()[0] == '%')
+                    continue;
+                if (line.Split(divder).Length > max_columns)
                     continue;
                 rows++;
             }
@@ -152,11 +158,9 @@ namespace GarvoNor
             while (!sr.EndOfStream)
             {
                 string line = sr.ReadLine();
-                if (line.ToCharArray()[0] == '%')
+                if (line.Length == 0 || line.ToCharArray()[0] == '%')
                     continue;
                 string[] divs = line.Split(divder);
-                // Rows with too many columns are skipped here but were counted above, so the
-                // trailing slots of the result stay null.
                 if (divs.Length > max_columns)
                     continue;
                 ret[rows] = divs;
@@ -201,16 +205,18 @@ namespace GarvoNor
                 return null;
             }
             double[] vals = null;
+            FileStream fs_read = null;
+            StreamReader sr = null;
             try
             {
-                FileStream fs_read = new FileStream(pathname, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fs_read, Encoding.Default);
+                fs_read = new FileStream(pathname, FileMode.Open, FileAccess.Read);
+                sr = new StreamReader(fs_read, Encoding.Default);
                 int size = 0;
                 // The file is read twice: once to size the array, once to parse each line.
                 while (!sr.EndOfStream){sr.ReadLine(); size++;}
+                sr.Close(); fs_read.Close();
                 if (size <= 0) return null;
                 vals = new double[size];
-                sr.Close(); fs_read.Close();
                 fs_read = new FileStream(pathname, FileMode.Open, FileAccess.Read);
                 sr = new StreamReader(fs_read, Encoding.Default);
                 for (int i = 0; i < vals.Length; i++)
@@ -223,9 +229,10 @@ namespace GarvoNor
             }
             catch (Exception)
             {
-                // On a read or parse failure the partly filled array is returned, with zeros after
-                // the bad line, or null if the failure came before sizing.
-                return vals;
+                // A read or parse failure gives null, and the file is closed.
+                if (sr != null) sr.Close();
+                if (fs_read != null) fs_read.Close();
+                return null;
             }
         }
 

@@ -51,7 +51,9 @@ namespace GarvoNor.VISA
             {
                 if (_VISA_Address.Count == 0)
                     return "";
-                else if (_VISA_Address.Count < Inst_List_Index)
+                // With nothing selected (index -1), the first listed address is given, as
+                // Connect() uses it.
+                else if (_VISA_Address.Count < Inst_List_Index || Inst_List_Index < 0)
                     return _VISA_Address[0];
                 else if (_VISA_Address.Count > Inst_List_Index)
                     return _VISA_Address[Inst_List_Index];
@@ -69,7 +71,7 @@ namespace GarvoNor.VISA
             get { return m_cb_DevList.SelectedIndex; }
             set
             {
-                if (_VISA_Address.Count >= value)
+                if (_VISA_Address.Count > value)
                     m_cb_DevList.SelectedIndex = value;
             }
         }
@@ -227,6 +229,8 @@ namespace GarvoNor.VISA
                 // For USB the fourth field is shown, e.g. "USB0::0x1AB1::0x04CE::SN01::INSTR"
                 // shows as "USB :SN01".
                 if (Lable[0].Contains("USB")) m_cb_DevList.Items.Add("USB :" + Lable[3]);
+                // Any other kind shows its whole address, so the combo stays in step with the list.
+                if (m_cb_DevList.Items.Count < _VISA_Address.Count) m_cb_DevList.Items.Add(AA);
             }
         }
         private void toolStripMenuItem2_Click(object sender, EventArgs e)

@@ -16,7 +16,8 @@ namespace GarvoNor.VISA
             }
             int find_list;
             int rtnCnt;
-            StringBuilder instDesc = new StringBuilder();
+            // VISA writes each name into this buffer, which must hold 256 characters.
+            StringBuilder instDesc = new StringBuilder(256);
             List<string> rtnDev = new List<string>();
             // Each pattern is searched in turn. A resource that matches more than one pattern is
             // listed once per match.
@@ -31,6 +32,7 @@ namespace GarvoNor.VISA
                     viFindNext(find_list, instDesc);
                     rtnDev.Add(instDesc.ToString());
                 }
+                viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "gpib?*", out find_list, out rtnCnt, instDesc);
             if (status == 0)
@@ -41,6 +43,7 @@ namespace GarvoNor.VISA
                     viFindNext(find_list, instDesc);
                     rtnDev.Add(instDesc.ToString());
                 }
+                viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "?*INSTR", out find_list, out rtnCnt, instDesc);
             if (status == 0)
@@ -51,6 +54,7 @@ namespace GarvoNor.VISA
                     viFindNext(find_list, instDesc);
                     rtnDev.Add(instDesc.ToString());
                 }
+                viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "asrl?*", out find_list, out rtnCnt, instDesc);
             if (status == 0)
@@ -61,6 +65,7 @@ namespace GarvoNor.VISA
                     viFindNext(find_list, instDesc);
                     rtnDev.Add(instDesc.ToString());
                 }
+                viClose(find_list);
             }
             if (rtnDev.Count > 0)
             {
@@ -75,7 +80,6 @@ namespace GarvoNor.VISA
             }
             else
             {
-                // Only the last search list is closed, and only when nothing was found.
                 VISA_TM.viClose(find_list);
                 return null;
             }
@@ -147,7 +151,9 @@ namespace GarvoNor.VISA
         public static string Scanf(int dev, string formats)
         {
             if (formats == null) formats = "%t";
-            StringBuilder RBuf = new StringBuilder();
+            // VISA writes the reply into this buffer; replies are no longer than the ~1000
+            // characters Scanf(dev) takes.
+            StringBuilder RBuf = new StringBuilder(1024);
             if (Scanf(dev, formats, RBuf)) return RBuf.ToString();
             // Callers compare against this marker text; a failed read never returns null here.
             return "!!!Error!!!";
