@@ -134,7 +134,12 @@ public class Device_Tests : IDisposable
     public void J7_Frequency_Amplitude_And_RF_Are_Set_And_Read_Back()
     {
         IxbeLor_VISA inst = Connect();
-        Assert.True(inst.SG_Set_Freq(144.39));
+        // Numbers go with a decimal point whatever the culture.
+        Ui.In_Culture("de-DE", () =>
+        {
+            Assert.True(inst.SG_Set_Freq(144.39));
+            Assert.Equal(25.0, inst.SG_Get_Temperature());
+        });
         Assert.Equal("144.3900000", inst.SG_Get_Freq());
         Assert.Equal("144.3900000", inst.SG_CAL_Get_Freq());
         Assert.True(inst.SG_Set_Amp(-10));

@@ -110,6 +110,7 @@ public class Programer_Tests : IDisposable
             .Invoke(m_Prog, new object[] { record });
         Assert.Equal(step.Config, Steps.Single().Config);
         Assert.Equal(step.Config, new USB_Stick_Program(step.To_String().Split(',')).Config);
+        Ui.In_Culture("de-DE", () => Assert.Equal(step.Config, new USB_Stick_Program(step.To_String().Split(',')).Config));
         Assert.Equal(new[] { "", "信号输出", "单载波", "144.39", "-0.29", "YES", "100" },
                      step.To_ListViewItem().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
     }
@@ -141,6 +142,27 @@ public class Programer_Tests : IDisposable
         Assert.Equal(new byte[] { 0, 2 }, Steps.Select(s => s.Config.type));
         Assert.Equal(new[] { 6000.0, 150 }, Steps.Select(s => s.Config.sys_freq));
         Assert.Equal(new[] { "", "150" }, Rows(3));
+    }
+
+    [Fact]
+    public void J9_Number_Boxes_Take_The_Cultures_Decimal_Key()
+    {
+        Add_Step(ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL, "100");
+        TextBox amp = Ui.Find<TextBox>(m_Prog, "m_tb_Program_Amp");
+        MethodInfo on_key = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+        Func<char, bool> handled = c =>
+        {
+            KeyPressEventArgs e = new KeyPressEventArgs(c);
+            on_key.Invoke(amp, new object[] { e });
+            return e.Handled;
+        };
+        Ui.In_Culture("de-DE", () =>
+        {
+            Assert.False(handled(','));
+            Assert.True(handled('.'));
+            Edit("m_tb_Program_Amp", "-0,29");
+        });
+        Assert.Equal(-0.29, Steps[0].Config.amp);
     }
 
     [Fact]
@@ -211,6 +233,10 @@ public class Programer_Tests : IDisposable
         Select(0);
         Click("m_Program_Remove");
         Click("m_bt_Program_Read");
+        // The step selected before the read is no longer listed, so the moves leave the list.
+        Click("m_Program_MoveDown");
+        Click("m_Program_ToTop");
+        Click("m_Program_ToBottom");
         Assert.Equal(steps.Select(s => s.Config), Steps.Select(s => s.Config));
         Assert.Equal(3, Rows(0).Length);
         Assert.Empty(m_Captions);
@@ -241,7 +267,14 @@ public class Programer_Tests : IDisposable
         Edit("m_tb_Puls_T_p", "2.9");
         Edit("m_tb_Program_Time", "0");
         Click("m_bt_Program_Write");
-        Assert.Equal(new[] { WRITE, WRITE, WRITE, WRITE }, m_Captions);
+        Edit("m_tb_Program_Time", "250");
+        Select(0);
+        Ui.In_Culture("de-DE", () =>
+        {
+            Edit("m_tb_Program_Amp", "-0,291");
+            Click("m_bt_Program_Write");
+        });
+        Assert.Equal(new[] { WRITE, WRITE, WRITE, WRITE, WRITE }, m_Captions);
         Assert.Empty(m_Dev.Program_Memory);
     }
 

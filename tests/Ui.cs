@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using SignalGenerator;
@@ -63,6 +64,22 @@ static class Ui
     public static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true)[0];
+    }
+    /// <summary>
+    /// Runs act with the thread's culture set to the named one.
+    /// </summary>
+    public static void In_Culture(string name, Action act)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
     public static Signal_Generator Start_Device()
     {

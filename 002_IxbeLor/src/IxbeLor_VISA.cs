@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using GarvoNor.VISA;
 
@@ -34,9 +35,9 @@ namespace IxbeLor
         {
             if (IsConnected == false) return false;
             string buf = "OUT:FREQ ";
-            // Seven decimal places are always sent, e.g. 1.5 becomes "1.5000000". ToString uses
-            // the current culture, so a comma decimal separator would appear on some locales.
-            buf += f.ToString("f7");
+            // Seven decimal places are always sent, e.g. 1.5 becomes "1.5000000". Numbers go with
+            // a decimal point whatever the culture.
+            buf += f.ToString("f7", CultureInfo.InvariantCulture);
             buf += "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
@@ -48,7 +49,7 @@ namespace IxbeLor
             if (IsConnected == false) return false;
             string buf = "OUT:AMPL ";
             // Two decimals, e.g. -10 becomes "-10.00".
-            buf += amp.ToString("f2");
+            buf += amp.ToString("f2", CultureInfo.InvariantCulture);
             buf += "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
@@ -131,16 +132,15 @@ namespace IxbeLor
         }
         public double SG_Get_Temperature()
         {
-            // Sentinel for no connection; callers can tell it apart from a real reading.
+            // Sentinel for no connection or an unreadable reply; callers can tell it apart from a
+            // real reading.
             if (IsConnected == false) return -999.99;
             string buf = "SG:TEMP?\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
             buf = buf.Replace("Temp ", "");
             double t;
-            // A failed parse leaves t at 0, so a bad reply reads as 0 degrees, while -999.99 marks
-            // only the not-connected case.
-            double.TryParse(buf.Replace("\n", ""), out t);
+            if (!double.TryParse(buf.Replace("\n", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out t)) return -999.99;
             return t;
         }
 
@@ -280,7 +280,7 @@ namespace IxbeLor
         {
             if (IsConnected == false) return false;
             // Three decimals, e.g. 0.5 becomes "0.500".
-            string buf = "MOD:SWEP:STAY " + stay.ToString("f3") + "\n";
+            string buf = "MOD:SWEP:STAY " + stay.ToString("f3", CultureInfo.InvariantCulture) + "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
             if (buf.Contains("Succeed")) return true;
@@ -327,7 +327,7 @@ namespace IxbeLor
             if (IsConnected == false) return false;
             // No format given, so the default shortest round-trip text is sent, e.g. 0.1 stays
             // "0.1" and very large or small values may come out in exponent form.
-            string buf = "MOD:SWEP:STEP " + f.ToString() + "\n";
+            string buf = "MOD:SWEP:STEP " + f.ToString(CultureInfo.InvariantCulture) + "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
             if (buf.Contains("Succeed")) return true;
@@ -336,7 +336,7 @@ namespace IxbeLor
         public bool Set_Modulat_Sweep_Low_Freq(double f)
         {
             if (IsConnected == false) return false;
-            string buf = "MOD:SWEP:LOF " + f.ToString() + "\n";
+            string buf = "MOD:SWEP:LOF " + f.ToString(CultureInfo.InvariantCulture) + "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
             if (buf.Contains("Succeed")) return true;
@@ -345,7 +345,7 @@ namespace IxbeLor
         public bool Set_Modulat_Sweep_High_Freq(double f)
         {
             if (IsConnected == false) return false;
-            string buf = "MOD:SWEP:HIF " + f.ToString() + "\n";
+            string buf = "MOD:SWEP:HIF " + f.ToString(CultureInfo.InvariantCulture) + "\n";
             VISA_TM.Printf(m_Ins_Handle, buf);
             buf = VISA_TM.Scanf(m_Ins_Handle);
             if (buf.Contains("Succeed")) return true;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace IxbeLor
@@ -66,24 +67,24 @@ namespace IxbeLor
             // 16 fields, with type last.
             string temp = "";
 
-            // ToString uses the current culture, so a comma decimal separator would split a value
-            // into two fields.
-            temp += this.Config.sys_freq.ToString() + ",";
+            // Numbers are written and read with a decimal point whatever the culture, so no value
+            // holds the ',' that divides the fields.
+            temp += this.Config.sys_freq.ToString(CultureInfo.InvariantCulture) + ",";
 
-            temp += this.Config.sweep.f0.ToString() + ",";
-            temp += this.Config.sweep.f1.ToString() + ",";
-            temp += this.Config.sweep.f_stp.ToString() + ",";
-            temp += this.Config.sweep.amp.ToString() + ",";
+            temp += this.Config.sweep.f0.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.sweep.f1.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.sweep.f_stp.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.sweep.amp.ToString(CultureInfo.InvariantCulture) + ",";
             temp += this.Config.sweep.dir.ToString() + ",";
-            temp += this.Config.sweep.stay.ToString() + ",";
+            temp += this.Config.sweep.stay.ToString(CultureInfo.InvariantCulture) + ",";
 
-            temp += this.Config.puls.f.ToString() + ",";
-            temp += this.Config.puls.P.ToString() + ",";
-            temp += this.Config.puls.Cycle.ToString() + ",";
-            temp += this.Config.puls.amp.ToString() + ",";
+            temp += this.Config.puls.f.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.puls.P.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.puls.Cycle.ToString(CultureInfo.InvariantCulture) + ",";
+            temp += this.Config.puls.amp.ToString(CultureInfo.InvariantCulture) + ",";
 
             temp += this.Config.time.ToString() + ",";
-            temp += this.Config.amp.ToString() + ",";
+            temp += this.Config.amp.ToString(CultureInfo.InvariantCulture) + ",";
 
             temp += this.Config.modu.ToString() + ",";
             temp += this.Config.rf_en.ToString() + ",";
@@ -99,19 +100,19 @@ namespace IxbeLor
         public USB_Stick_Program(string[] s)
         {
             Config = new USB_Stick_Program_Unit();
-            double.TryParse(s[0], out Config.sys_freq);
-            double.TryParse(s[1], out Config.sweep.f0);
-            double.TryParse(s[2], out Config.sweep.f1);
-            double.TryParse(s[3], out Config.sweep.f_stp);
-            double.TryParse(s[4], out Config.sweep.amp);
+            double.TryParse(s[0], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sys_freq);
+            double.TryParse(s[1], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sweep.f0);
+            double.TryParse(s[2], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sweep.f1);
+            double.TryParse(s[3], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sweep.f_stp);
+            double.TryParse(s[4], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sweep.amp);
             byte.TryParse(s[5], out Config.sweep.dir);
-            double.TryParse(s[6], out Config.sweep.stay);
-            double.TryParse(s[7], out Config.puls.f);
-            double.TryParse(s[8], out Config.puls.P);
-            double.TryParse(s[9], out Config.puls.Cycle);
-            double.TryParse(s[10], out Config.puls.amp);
+            double.TryParse(s[6], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.sweep.stay);
+            double.TryParse(s[7], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.puls.f);
+            double.TryParse(s[8], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.puls.P);
+            double.TryParse(s[9], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.puls.Cycle);
+            double.TryParse(s[10], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.puls.amp);
             uint.TryParse(s[11], out Config.time);
-            double.TryParse(s[12], out Config.amp);
+            double.TryParse(s[12], NumberStyles.Float, CultureInfo.InvariantCulture, out Config.amp);
             byte.TryParse(s[13], out Config.modu);
             byte.TryParse(s[14], out Config.rf_en);
             byte.TryParse(s[15], out Config.type);

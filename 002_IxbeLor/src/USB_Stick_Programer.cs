@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
@@ -288,9 +289,8 @@ namespace IxbeLor
         {
             if (null == m_Program_Selected) return;
             int cur_idx = m_Prog_List.IndexOf(m_Program_Selected);
-            // The last row cannot move down. This check also covers an index of -1 when the list
-            // holds a single item.
-            if (cur_idx >= m_Prog_List.Count - 1)
+            // The last row cannot move down, nor a step that is no longer listed (index -1).
+            if (cur_idx < 0 || cur_idx >= m_Prog_List.Count - 1)
             {
                 m_List.Focus();
                 return;
@@ -309,6 +309,7 @@ namespace IxbeLor
         {
             if (null == m_Program_Selected) return;
             int cur_idx = m_Prog_List.IndexOf(m_Program_Selected);
+            if (-1 == cur_idx) return;
             m_Prog_List.RemoveAt(cur_idx);
             m_Prog_List.Insert(0, m_Program_Selected);
             m_List.BeginUpdate();
@@ -323,6 +324,7 @@ namespace IxbeLor
         {
             if (null == m_Program_Selected) return;
             int cur_idx = m_Prog_List.IndexOf(m_Program_Selected);
+            if (-1 == cur_idx) return;
             m_Prog_List.RemoveAt(cur_idx);
             m_Prog_List.Add(m_Program_Selected);
             m_List.BeginUpdate();
@@ -792,9 +794,9 @@ namespace IxbeLor
                             JudgeTheFreqAccuracy(TempNum);
                             return;
                         }
-                        // The step frequency only has to be between 0 and the maximum frequency;
-                        // it is not tied to f1-f0.
-                        if (prog.Config.sweep.f_stp > MaxFrequencyRange || prog.Config.sweep.f_stp < 0)
+                        // The step frequency only has to be above 0 and up to the maximum
+                        // frequency; it is not tied to f1-f0.
+                        if (prog.Config.sweep.f_stp > MaxFrequencyRange || prog.Config.sweep.f_stp <= 0)
                         {
                             MessageBox.Show("At row " + TempNum.ToString() + " the frequency need to more than 0MHz and less than " + MaxFrequencyRange.ToString() + "MHz pls change the frequency data, no writing!!\r\n在第" + TempNum.ToString() + "行, 频率参数需要大于0MHz并且小于" + MaxFrequencyRange.ToString() + "MHz,请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
@@ -948,13 +950,12 @@ namespace IxbeLor
         }
 
         /// <summary>
-        /// This counts the digits after '.' in the double's default string form. It therefore
-        /// depends on the current culture's decimal separator and on round-trip formatting. For
-        /// example, 2400.5 gives 1, and 2400 gives 0.
+        /// This counts the digits after '.' in the double's culture-independent string form, so it
+        /// depends on round-trip formatting. For example, 2400.5 gives 1, and 2400 gives 0.
         /// </summary>
         private int GetDecimalPointNum( double x )//Get the numbers of the decimals points
         {
-            Match match = Regex.Match(x.ToString(), @"\.(\d+)");
+            Match match = Regex.Match(x.ToString(CultureInfo.InvariantCulture), @"\.(\d+)");
             int length = match.Success ? match.Groups[1].Length : 0;
             return length;
         }
@@ -1031,11 +1032,13 @@ namespace IxbeLor
         private void Number_Limit_Proc(object sender, KeyPressEventArgs e)
         {
             int e_KeyChar = (int)e.KeyChar;
-            // Only the digits 0-9, backspace and one '.' are accepted, so these boxes cannot take
-            // a minus sign. Pasted text bypasses this filter.
-            if (((e_KeyChar >= 48 && e_KeyChar <= 57) || e_KeyChar == 8) || e_KeyChar == '.')
+            // Only the digits 0-9, backspace and one decimal separator of the culture that the
+            // boxes are read in are accepted, so these boxes cannot take a minus sign. Pasted text
+            // bypasses this filter.
+            char dec = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
+            if (((e_KeyChar >= 48 && e_KeyChar <= 57) || e_KeyChar == 8) || e_KeyChar == dec)
             {
-                if ((e.KeyChar == '.') && (((TextBox)sender).Text.IndexOf('.') >= 0))
+                if ((e.KeyChar == dec) && (((TextBox)sender).Text.IndexOf(dec) >= 0))
                     e.Handled = true;
                 else
                     e.Handled = false;
@@ -1073,9 +1076,10 @@ namespace IxbeLor
             {
                 return;
             }
-            if (((e_KeyChar >= 48 && e_KeyChar <= 57) || e_KeyChar == 8) || e_KeyChar == '.')
+            char dec = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0];
+            if (((e_KeyChar >= 48 && e_KeyChar <= 57) || e_KeyChar == 8) || e_KeyChar == dec)
             {
-                if ((e.KeyChar == '.') && (((TextBox)sender).Text.IndexOf('.') >= 0))
+                if ((e.KeyChar == dec) && (((TextBox)sender).Text.IndexOf(dec) >= 0))
                     e.Handled = true;
                 else
                     e.Handled = false;
