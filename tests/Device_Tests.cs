@@ -34,7 +34,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J5_Connector_Finds_Connects_And_Disconnects()
+    public void Connector_Finds_Connects_And_Disconnects()
     {
         IxbeLor_VISA inst = new IxbeLor_VISA();
         M_VISA_Connector con = Host_Connector();
@@ -60,7 +60,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J5_Handler_Veto_Leaves_The_Instrument_Unconnected()
+    public void Handler_Veto_Leaves_The_Instrument_Unconnected()
     {
         IxbeLor_VISA inst = new IxbeLor_VISA();
         M_VISA_Connector con = Host_Connector();
@@ -73,7 +73,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J5_Open_Fails_For_Unknown_Or_Refused_Resources()
+    public void Open_Fails_For_Unknown_Or_Refused_Resources()
     {
         Assert.Equal(0, VISA_TM.Dev_Open("USB0::1::2::NONE::INSTR"));
         m_Dev.Stop();
@@ -89,7 +89,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J1_Connector_Keeps_Its_Selection()
+    public void Connector_Keeps_Its_Selection()
     {
         Environment.SetEnvironmentVariable("VISA_RESOURCES", "GPIB0::1::INSTR=127.0.0.1:1;" + m_Dev.Resource);
         M_VISA_Connector con = Host_Connector();
@@ -106,7 +106,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J6_Identity_Serial_And_Long_Data_In_Chunks()
+    public void Identity_Serial_And_Long_Data_In_Chunks()
     {
         IxbeLor_VISA inst = Connect();
         Assert.Equal("Stand-in,SignalGenerator,SG0001,1.0", inst.Get_IDN());
@@ -119,7 +119,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J6_Doubles_Truncate_And_A_Short_Chunk_Fails_The_Read()
+    public void Doubles_Truncate_And_A_Short_Chunk_Fails_The_Read()
     {
         IxbeLor_VISA inst = Connect();
         Assert.True(inst.Write_LongDoubles("MOD:PGM:SET ", new[] { 1.9, -1.9, 300.5 }, 4));
@@ -131,7 +131,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J7_Frequency_Amplitude_And_RF_Are_Set_And_Read_Back()
+    public void Frequency_Amplitude_And_RF_Are_Set_And_Read_Back()
     {
         IxbeLor_VISA inst = Connect();
         // Numbers go with a decimal point whatever the culture.
@@ -152,7 +152,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J7_Other_Settings_And_Queries()
+    public void Other_Settings_And_Queries()
     {
         IxbeLor_VISA inst = Connect();
         Assert.True(inst.SG_Set_FastLock(true));
@@ -178,7 +178,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J7_Work_Mode_Folds_Out_Of_Range_Replies_To_Zero()
+    public void Work_Mode_Folds_Out_Of_Range_Replies_To_Zero()
     {
         IxbeLor_VISA inst = Connect();
         Assert.True(inst.Set_Work_Mode(2));
@@ -188,7 +188,7 @@ public class Device_Tests : IDisposable
     }
 
     [Fact]
-    public void J7_Not_Connected_Gives_False_Or_Empty()
+    public void Not_Connected_Gives_False_Or_Empty()
     {
         IxbeLor_VISA inst = new IxbeLor_VISA();
         Assert.False(inst.SG_Set_Freq(100));

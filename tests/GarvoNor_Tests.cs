@@ -19,7 +19,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J1_Settings_Keep_Values_And_Combo_Selection()
+    public void Settings_Keep_Values_And_Combo_Selection()
     {
         string file = Path.Combine(m_Dir, "Config");
         Assert.True(LogText.Save_Log_entry(file, "Path", "a b\tc\r\nd"));
@@ -47,7 +47,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J1_A_Line_Without_One_Equals_Sign_Stops_Saves()
+    public void A_Line_Without_One_Equals_Sign_Stops_Saves()
     {
         string file = Path.Combine(m_Dir, "Config");
         File.WriteAllText(file + ".inf", "Key = a=b\r\n");
@@ -57,7 +57,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J2_Table_Files_Skip_Comments_And_Split_Rows()
+    public void Table_Files_Skip_Comments_And_Split_Rows()
     {
         string file = Path.Combine(m_Dir, "table.txt");
         LogText.Save_inf(file, "% header\r\n1,2,3\r\n\r\n4,5\r\n");
@@ -69,7 +69,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J2_File_Dialogs_Give_The_Chosen_Name_Or_Nothing()
+    public void File_Dialogs_Give_The_Chosen_Name_Or_Nothing()
     {
         string file = Path.Combine(m_Dir, "chosen.txt");
         using (Ui.Answer_File_Dialog(file))
@@ -84,7 +84,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J3_Reads_A_Column_Of_Numbers()
+    public void Reads_A_Column_Of_Numbers()
     {
         string file = Path.Combine(m_Dir, "values.txt");
         File.WriteAllText(file, "1.5\n-2\n3e2\n");
@@ -102,7 +102,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J4_Numeric_Text_Box_Accepts_Steps_And_Snaps()
+    public void Numeric_Text_Box_Accepts_Steps_And_Snaps()
     {
         TextBox box = new TextBox() { Text = "1.23456789" };
         double val;
@@ -122,7 +122,7 @@ public class GarvoNor_Tests : IDisposable
     }
 
     [Fact]
-    public void J4_Out_Of_Range_Or_Bad_Text_Snaps_To_A_Bound()
+    public void Out_Of_Range_Or_Bad_Text_Snaps_To_A_Bound()
     {
         TextBox box = new TextBox() { Text = "20" };
         double val;

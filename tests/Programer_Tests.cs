@@ -92,7 +92,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J8_Record_And_Line_Read_Back_To_The_Same_Step()
+    public void Record_And_Line_Read_Back_To_The_Same_Step()
     {
         USB_Stick_Program step = new USB_Stick_Program();
         step.Config.type = 2;
@@ -116,7 +116,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J8_Rows_Show_Each_Modes_Fields()
+    public void Rows_Show_Each_Modes_Fields()
     {
         USB_Stick_Program step = new USB_Stick_Program();
         step.Config.type = 2;
@@ -133,7 +133,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J9_New_Then_Edit_Changes_The_New_Step()
+    public void New_Then_Edit_Changes_The_New_Step()
     {
         Click("m_Program_New");
         Click("m_Program_New");
@@ -145,7 +145,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J9_Number_Boxes_Take_The_Cultures_Decimal_Key()
+    public void Number_Boxes_Take_The_Cultures_Decimal_Key()
     {
         Add_Step(ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL, "100");
         TextBox amp = Ui.Find<TextBox>(m_Prog, "m_tb_Program_Amp");
@@ -166,7 +166,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J9_Type_And_Modulation_Edits_Reach_The_Selected_Step_And_Row()
+    public void Type_And_Modulation_Edits_Reach_The_Selected_Step_And_Row()
     {
         Click("m_Program_New");
         Click("m_Program_New");
@@ -186,7 +186,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J9_Moves_Keep_The_Start_Time_Column()
+    public void Moves_Keep_The_Start_Time_Column()
     {
         Add_Step(ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL, "100");
         Add_Step(ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL, "250");
@@ -209,7 +209,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J10_Write_Sends_A_Valid_List_And_Raises_Program_Done()
+    public void Write_Sends_A_Valid_List_And_Raises_Program_Done()
     {
         byte[] list = Make_Valid_List();
         List<bool> done = new List<bool>();
@@ -221,7 +221,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J10_Read_And_On_Connect_Bring_The_List_Back()
+    public void Read_And_On_Connect_Bring_The_List_Back()
     {
         byte[] list = Make_Valid_List();
         USB_Stick_Program[] steps = Steps.ToArray();
@@ -243,7 +243,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J10_Clear_Empties_Device_And_List()
+    public void Clear_Empties_Device_And_List()
     {
         Assert.True(m_Inst.Set_Program_List(Make_Valid_List()));
         Click("m_bt_Program_Clear");
@@ -254,7 +254,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J10_Rule_Violations_Write_Nothing()
+    public void Rule_Violations_Write_Nothing()
     {
         Click("m_bt_Program_Write");
         Make_Valid_List();
@@ -279,7 +279,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J10_No_Device_Warns_And_Writes_Nothing()
+    public void No_Device_Warns_And_Writes_Nothing()
     {
         Make_Valid_List();
         m_Inst.DisConnect();
@@ -291,7 +291,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J11_Saved_List_Loads_Back()
+    public void Saved_List_Loads_Back()
     {
         Make_Valid_List();
         USB_Stick_Program[] steps = Steps.ToArray();
@@ -308,7 +308,7 @@ public class Programer_Tests : IDisposable
     }
 
     [Fact]
-    public void J11_A_Cancelled_Load_Keeps_The_List_And_Makes_No_File()
+    public void A_Cancelled_Load_Keeps_The_List_And_Makes_No_File()
     {
         Make_Valid_List();
         using (Ui.Answer_File_Dialog(null))
