@@ -109,7 +109,7 @@ namespace GarvoNor.VISA
             {
                 // The first address containing the given text is selected and connected at once.
                 // If none matches, nothing is selected.
-                if (_VISA_Address[i].ToString().Contains(pid))
+                if (_VISA_Address[i].Contains(pid))
                 {
                     m_cb_DevList.SelectedIndex = i;
                     Connect();
@@ -216,21 +216,20 @@ namespace GarvoNor.VISA
         {
             m_cb_DevList.Items.Clear();
             _VISA_Address.Clear();
-            string[] Name = VISA_TM.GetDevList();
-            if (Name == null) return;
-            foreach (string AA in Name)
+            string[] dev_list = VISA_TM.GetDevList();
+            if (dev_list == null) return;
+            foreach (string addr in dev_list)
             {
-                _VISA_Address.Add(AA);
-                string str2 = AA.Replace("::", ":");
-                string[] Lable = str2.Split(':');
-                if (Lable[0].Contains("ASRL")) m_cb_DevList.Items.Add("COM :" + Lable[0]);
-                if (Lable[0].Contains("TCPIP")) m_cb_DevList.Items.Add("LAN :" + Lable[1]);
-                if (Lable[0].Contains("GPIB")) m_cb_DevList.Items.Add("GPIB:" + Lable[1]);
+                _VISA_Address.Add(addr);
+                string[] fields = addr.Replace("::", ":").Split(':');
+                if (fields[0].Contains("ASRL")) m_cb_DevList.Items.Add("COM :" + fields[0]);
+                if (fields[0].Contains("TCPIP")) m_cb_DevList.Items.Add("LAN :" + fields[1]);
+                if (fields[0].Contains("GPIB")) m_cb_DevList.Items.Add("GPIB:" + fields[1]);
                 // For USB the fourth field is shown, e.g. "USB0::0x1AB1::0x04CE::SN01::INSTR"
                 // shows as "USB :SN01".
-                if (Lable[0].Contains("USB")) m_cb_DevList.Items.Add("USB :" + Lable[3]);
+                if (fields[0].Contains("USB")) m_cb_DevList.Items.Add("USB :" + fields[3]);
                 // Any other kind shows its whole address, so the combo stays in step with the list.
-                if (m_cb_DevList.Items.Count < _VISA_Address.Count) m_cb_DevList.Items.Add(AA);
+                if (m_cb_DevList.Items.Count < _VISA_Address.Count) m_cb_DevList.Items.Add(addr);
             }
         }
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
