@@ -22,7 +22,7 @@ namespace GarvoNor.VISA
             // Each pattern is searched in turn. A resource that matches more than one pattern is
             // listed once per match.
             status = viFindRsrc(m_defaultRM, "tcp?*", out find_list, out rtnCnt, instDesc);
-            if (status == 0)
+            if (status == VI_SUCCESS)
             {
                 rtnDev.Add(instDesc.ToString());
                 for (int i = 1; i < rtnCnt; i++)
@@ -35,7 +35,7 @@ namespace GarvoNor.VISA
                 viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "gpib?*", out find_list, out rtnCnt, instDesc);
-            if (status == 0)
+            if (status == VI_SUCCESS)
             {
                 rtnDev.Add(instDesc.ToString());
                 for (int i = 1; i < rtnCnt; i++)
@@ -46,7 +46,7 @@ namespace GarvoNor.VISA
                 viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "?*INSTR", out find_list, out rtnCnt, instDesc);
-            if (status == 0)
+            if (status == VI_SUCCESS)
             {
                 rtnDev.Add(instDesc.ToString());
                 for (int i = 1; i < rtnCnt; i++)
@@ -57,7 +57,7 @@ namespace GarvoNor.VISA
                 viClose(find_list);
             }
             status = viFindRsrc(m_defaultRM, "asrl?*", out find_list, out rtnCnt, instDesc);
-            if (status == 0)
+            if (status == VI_SUCCESS)
             {
                 rtnDev.Add(instDesc.ToString());
                 for (int i = 1; i < rtnCnt; i++)
@@ -89,7 +89,7 @@ namespace GarvoNor.VISA
             int status;
             status = viClose(devhdl);
             flag_Stream_Scanf.Remove(devhdl);
-            if (status != 0) return false;
+            if (status != VI_SUCCESS) return false;
             return true;
         }
         public static int Dev_Open(string pathname)
@@ -103,7 +103,7 @@ namespace GarvoNor.VISA
             status = viOpen(m_defaultRM, pathname, 0, 0, out dev);
             // Zero is the failure value for callers, so a handle of 0 cannot be told apart from an
             // error.
-            if (status != 0) return 0;
+            if (status != VI_SUCCESS) return 0;
             // Records whether this handle is read in stream mode; Dev_Close removes the entry.
             // Opening the same handle value twice without closing would throw on Add.
             flag_Stream_Scanf.Add(dev, pathname.Contains("TCPIP") || pathname.Contains("ASRL"));
@@ -139,13 +139,13 @@ namespace GarvoNor.VISA
         public static bool Printf(int dev, string str)
         {
             int status = viPrintf(dev, str);
-            if (status != 0) return false;
+            if (status != VI_SUCCESS) return false;
             return true;
         }
         public static bool Scanf(int dev, string formats, StringBuilder buf)
         {
             int status = viScanf(dev, formats, buf);
-            if (status != 0) return false;
+            if (status != VI_SUCCESS) return false;
             return true;
         }
         public static string Scanf(int dev, string formats)
