@@ -42,11 +42,11 @@ namespace GarvoNor.VISA
             }
             IsConnected = false;
         }
-        protected bool Send_CMD_With_Bytes(string cmd, byte[] dat, UInt16 idex, UInt16 len)
+        protected bool Send_CMD_With_Bytes(string cmd, byte[] dat, UInt16 dat_idx, UInt16 len)
         {
             // Guards the source range. len stays a UInt16, so command plus payload must fit in
             // 65535 bytes.
-            if (idex + len > dat.Length) return false;
+            if (dat_idx + len > dat.Length) return false;
             char[] ch = (cmd + "\n").ToCharArray();
             byte[] bytes = new byte[len + ch.Length];
             UInt16 idx = 0;
@@ -59,8 +59,8 @@ namespace GarvoNor.VISA
             len += idx;
             while (idx < len)
             {
-                bytes[idx] = dat[idex];
-                idex++;
+                bytes[idx] = dat[dat_idx];
+                dat_idx++;
                 idx++;
             }
             Write(bytes);
@@ -106,9 +106,9 @@ namespace GarvoNor.VISA
             UInt32 j = 0;
             int len = bytes.Length;
             byte[] tmp = new byte[dev_buf_len + 6 + cmd_str.Length];
-            char[] rs232Ch = cmd_str.ToCharArray();
+            char[] cmd_chars = cmd_str.ToCharArray();
             string str;
-            for (int i = 0; i < rs232Ch.Length; i++) tmp[i] = (byte)rs232Ch[i];
+            for (int i = 0; i < cmd_chars.Length; i++) tmp[i] = (byte)cmd_chars[i];
             // The length field is set once for full chunks; only the last partial chunk overwrites
             // it.
             Array.Copy(BitConverter.GetBytes(dev_buf_len), 0, tmp, cmd_str.Length + 4, 2);
@@ -160,9 +160,9 @@ namespace GarvoNor.VISA
             UInt32 j = 0;
             int len = bytes.Length;
             byte[] tmp = new byte[dev_buf_len + 10 + cmd_str.Length];
-            char[] rs232Ch = cmd_str.ToCharArray();
+            char[] cmd_chars = cmd_str.ToCharArray();
             string str;
-            for (int i = 0; i < rs232Ch.Length; i++) tmp[i] = (byte)rs232Ch[i];
+            for (int i = 0; i < cmd_chars.Length; i++) tmp[i] = (byte)cmd_chars[i];
 
             Array.Copy(BitConverter.GetBytes(id), 0, tmp, cmd_str.Length, 4);
             Array.Copy(BitConverter.GetBytes(dev_buf_len), 0, tmp, cmd_str.Length + 8, 2);
@@ -294,11 +294,9 @@ namespace GarvoNor.VISA
             byte[] bytes = new byte[dats.Length * 2];
             byte[] tmp;
             int i = 0;
-            Int16 val;
             foreach (short d in dats)
             {
-                val = d;
-                tmp = BitConverter.GetBytes(val);
+                tmp = BitConverter.GetBytes(d);
                 bytes[i] = tmp[0];
                 bytes[i + 1] = tmp[1];
                 i += 2;
