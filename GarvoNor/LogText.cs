@@ -38,17 +38,17 @@ namespace GarvoNor
             while (!sr.EndOfStream)
             {
                 string line = sr.ReadLine();
-                string[] slpits = line.Split('=');
+                string[] splits = line.Split('=');
                 // Any line without exactly one '=' aborts the save and leaves the file unchanged.
-                if (slpits.Length != 2)
+                if (splits.Length != 2)
                 {
                     sr.Close();
                     fs_read.Close();
                     return false;
                 }
-                slpits[0] = slpits[0].Replace(" ", "");
-                slpits[1] = slpits[1].Replace(" ", "");
-                if (slpits[0] == entry)
+                splits[0] = splits[0].Replace(" ", "");
+                splits[1] = splits[1].Replace(" ", "");
+                if (splits[0] == entry)
                 {
                     // Only the first matching key is rewritten; later duplicates are dropped.
                     if (!ret)
@@ -105,20 +105,20 @@ namespace GarvoNor
                 // Lines without '=' are skipped here, unlike in Save_Log_entry.
                 if (!line.Contains("="))
                     continue;
-                string[] slpits = line.Split('=');
-                if (slpits.Length != 2)
+                string[] splits = line.Split('=');
+                if (splits.Length != 2)
                 {
                     sr.Close();
                     fs_read.Close();
                     data = "";
                     return data;
                 }
-                slpits[0] = slpits[0].Replace(" ", "");
-                slpits[1] = slpits[1].Replace(" ", "");
+                splits[0] = splits[0].Replace(" ", "");
+                splits[1] = splits[1].Replace(" ", "");
                 // If a key appears more than once, the last match wins.
-                if (slpits[0] == entry)
+                if (splits[0] == entry)
                 {
-                    data = slpits[1];
+                    data = splits[1];
                 }
             
             }
@@ -133,7 +133,7 @@ namespace GarvoNor
         }
 
         
-        public static string[][] Load_inf(string filename, char divder, int max_columns)
+        public static string[][] Load_inf(string filename, char divider, int max_columns)
         {
             FileStream fs_read = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Read);
             StreamReader sr = new StreamReader(fs_read, Encoding.Default);
@@ -145,7 +145,7 @@ namespace GarvoNor
                 // max_columns columns are not counted.
                 if (line.Length == 0 || line.ToCharArray()[0] == '%')
                     continue;
-                if (line.Split(divder).Length > max_columns)
+                if (line.Split(divider).Length > max_columns)
                     continue;
                 rows++;
             }
@@ -160,7 +160,7 @@ namespace GarvoNor
                 string line = sr.ReadLine();
                 if (line.Length == 0 || line.ToCharArray()[0] == '%')
                     continue;
-                string[] divs = line.Split(divder);
+                string[] divs = line.Split(divider);
                 if (divs.Length > max_columns)
                     continue;
                 ret[rows] = divs;
@@ -241,9 +241,9 @@ namespace GarvoNor
 
             // FileMode.Create truncates any existing file.
             FileStream fs_output = new FileStream(filename, FileMode.Create, FileAccess.Write);
-            StreamWriter sr = new StreamWriter(fs_output, Encoding.Default);
-            sr.Write(data);
-            sr.Close(); fs_output.Close();
+            StreamWriter sw = new StreamWriter(fs_output, Encoding.Default);
+            sw.Write(data);
+            sw.Close(); fs_output.Close();
 
         }
     }
