@@ -130,7 +130,7 @@ namespace IxbeLor
             // unknown.
             switch (this.Config.type)
             {
-                case 0:
+                case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.END:
                     temp.SubItems.Add(EDIT_STR_END);
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");
@@ -138,7 +138,7 @@ namespace IxbeLor
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");
                     break;
-                case 1:
+                case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.LOOP:
                     temp.SubItems.Add(EDIT_STR_CYCLE);
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");
@@ -146,34 +146,30 @@ namespace IxbeLor
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");
                     break;
-                case 2:
+                case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL:
                     temp.SubItems.Add(EDIT_STR_SINGNAL);
-                    string m = "";
                     // For modu values other than 0-2 only the kind cell is added, so the row is
                     // shorter than the others.
                     switch (this.Config.modu)
                     {
-                        case 0:
-                            m = EDIT_STR_CW;
-                            temp.SubItems.Add(m);
+                        case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_MODULATION_MODE.CW:
+                            temp.SubItems.Add(EDIT_STR_CW);
                             temp.SubItems.Add(this.Config.sys_freq.ToString());
                             temp.SubItems.Add((this.Config.amp).ToString("f2"));
                             // Only rf_en equal to 1 counts as enabled.
                             temp.SubItems.Add(this.Config.rf_en == 1 ? "YES" : "NO");
                             temp.SubItems.Add(this.Config.time.ToString());
                             break;
-                        case 1:
-                            m = EDIT_STR_SWEEP;
-                            temp.SubItems.Add(m);
+                        case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_MODULATION_MODE.SWEEP:
+                            temp.SubItems.Add(EDIT_STR_SWEEP);
                             // A sweep row shows only its start frequency.
                             temp.SubItems.Add(this.Config.sweep.f0.ToString());
                             temp.SubItems.Add((this.Config.sweep.amp).ToString("f2"));
                             temp.SubItems.Add(this.Config.rf_en == 1 ? "YES" : "NO");
                             temp.SubItems.Add(this.Config.time.ToString());
                             break;
-                        case 2:
-                            m = EDIT_STR_PULS;
-                            temp.SubItems.Add(m);
+                        case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_MODULATION_MODE.PLUSED:
+                            temp.SubItems.Add(EDIT_STR_PULS);
                             temp.SubItems.Add(this.Config.puls.f.ToString());
                             temp.SubItems.Add((this.Config.puls.amp).ToString("f2"));
                             temp.SubItems.Add(this.Config.rf_en == 1 ? "YES" : "NO");
