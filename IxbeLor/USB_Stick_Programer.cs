@@ -588,22 +588,22 @@ namespace IxbeLor
                 // Each record is 80 bytes. Frequencies are read as little-endian UInt64 counts of
                 // 0.1 Hz and divided by 1e7 to give MHz, so a stored value of 24000000000 shows as
                 // 2400 MHz.
-                prog.Config.sys_freq = (double)BitConverter.ToUInt64(bts, i) / 10000000.0;//convert 0.1Hz units to MHz
-                prog.Config.sweep.f0 = (double)BitConverter.ToUInt64(bts, i + 8) / 10000000.0;
-                prog.Config.sweep.f1 = (double)BitConverter.ToUInt64(bts, i + 16) / 10000000.0;
-                prog.Config.sweep.f_stp = (double)BitConverter.ToUInt64(bts, i + 24) / 10000000.0;
+                prog.Config.sys_freq = BitConverter.ToUInt64(bts, i) / 10000000.0;//convert 0.1Hz units to MHz
+                prog.Config.sweep.f0 = BitConverter.ToUInt64(bts, i + 8) / 10000000.0;
+                prog.Config.sweep.f1 = BitConverter.ToUInt64(bts, i + 16) / 10000000.0;
+                prog.Config.sweep.f_stp = BitConverter.ToUInt64(bts, i + 24) / 10000000.0;
                 // Amplitudes are stored as Int16 hundredths of a dBm. A stored -6000 reads back as
                 // -60.00 dBm, so the amplitude range -60..15 fits within Int16.
-                prog.Config.sweep.amp = (double)BitConverter.ToInt16(bts, i + 32) / 100.0;
+                prog.Config.sweep.amp = BitConverter.ToInt16(bts, i + 32) / 100.0;
                 prog.Config.sweep.dir = bts[i + 34];
                 prog.Config.sweep.stay = BitConverter.ToUInt32(bts, i + 36);
-                prog.Config.puls.f = (double)BitConverter.ToUInt64(bts, i + 40) / 10000000.0;
+                prog.Config.puls.f = BitConverter.ToUInt64(bts, i + 40) / 10000000.0;
                 prog.Config.puls.P = BitConverter.ToUInt32(bts, i + 48);
                 prog.Config.puls.Cycle = BitConverter.ToUInt32(bts, i + 52);
-                prog.Config.puls.amp = (double)BitConverter.ToInt16(bts, i + 56) / 100.0;
+                prog.Config.puls.amp = BitConverter.ToInt16(bts, i + 56) / 100.0;
                 // The time field is read as raw milliseconds, with no scaling.
                 prog.Config.time = BitConverter.ToUInt32(bts, i + 64);
-                prog.Config.amp = (double)BitConverter.ToInt16(bts, i + 68) / 100.0;
+                prog.Config.amp = BitConverter.ToInt16(bts, i + 68) / 100.0;
                 prog.Config.modu = bts[i + 70];
                 prog.Config.rf_en = bts[i + 71];
                 // Bytes 73..79 of each record, and the gaps at 35, 58..63 and 74+, are skipped on
@@ -614,16 +614,16 @@ namespace IxbeLor
             }
             return true;
         }
-        private bool Get_Programs_From_String( string [][] bts )
+        private bool Get_Programs_From_String( string [][] rows )
         {
-            if (null == bts)
+            if (null == rows)
                 return false;
-            if (0 == bts.Length)
+            if (0 == rows.Length)
                 return false;
             m_Prog_List = new List<USB_Stick_Program>();
-            foreach (var str in bts)
+            foreach (var row in rows)
             {
-                m_Prog_List.Add(new USB_Stick_Program(str));
+                m_Prog_List.Add(new USB_Stick_Program(row));
             }
             return true;
         }
@@ -1031,7 +1031,7 @@ namespace IxbeLor
 
         private void Number_Limit_Proc(object sender, KeyPressEventArgs e)
         {
-            int e_KeyChar = (int)e.KeyChar;
+            int e_KeyChar = e.KeyChar;
             // Only the digits 0-9, backspace and one decimal separator of the culture that the
             // boxes are read in are accepted, so these boxes cannot take a minus sign. Pasted text
             // bypasses this filter.
@@ -1062,7 +1062,7 @@ namespace IxbeLor
 
         private void Number_Limit_Proc_Nagetive(object sender, KeyPressEventArgs e)//control the text box input: only able to write number, decimal point and minus
         {
-            int e_KeyChar = (int)e.KeyChar;
+            int e_KeyChar = e.KeyChar;
             // Control keys such as backspace, and Ctrl+C or Ctrl+V, pass through unfiltered.
             if (char.IsControl(e.KeyChar)) //Controll character such as backspace is allowed
             {
