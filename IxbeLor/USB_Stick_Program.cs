@@ -13,11 +13,11 @@ namespace IxbeLor
         /***********界面列表字符串列表***********/
         const string EDIT_STR_END = "结束";
         const string EDIT_STR_CYCLE = "循环";
-        const string EDIT_STR_SINGNAL = "信号输出";
+        const string EDIT_STR_SIGNAL = "信号输出";
         const string EDIT_STR_CW = "单载波";
         const string EDIT_STR_SWEEP = "扫频模式";
         const string EDIT_STR_PULS = "脉冲调制";
-        const string EDIT_STR_UNKNOW = "未知类型";
+        const string EDIT_STR_UNKNOWN = "未知类型";
         public USB_Stick_Program_Unit Config;
         public USB_Stick_Program()
         {
@@ -147,7 +147,7 @@ namespace IxbeLor
                     temp.SubItems.Add("");
                     break;
                 case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL:
-                    temp.SubItems.Add(EDIT_STR_SINGNAL);
+                    temp.SubItems.Add(EDIT_STR_SIGNAL);
                     // For modu values other than 0-2 only the kind cell is added, so the row is
                     // shorter than the others.
                     switch (this.Config.modu)
@@ -178,7 +178,7 @@ namespace IxbeLor
                     }
                     break;
                 default:
-                    temp.SubItems.Add(EDIT_STR_UNKNOW);
+                    temp.SubItems.Add(EDIT_STR_UNKNOWN);
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");
                     temp.SubItems.Add("");

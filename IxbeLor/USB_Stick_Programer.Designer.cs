@@ -169,7 +169,7 @@ namespace IxbeLor
             this.m_tb_Program_Amp.Text = "-60.00";
             this.m_tb_Program_Amp.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.m_tb_Program_Amp.TextChanged += new System.EventHandler(this.m_tb_Program_Amp_TextChanged);
-            this.m_tb_Program_Amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Nagetive);
+            this.m_tb_Program_Amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Negative);
             // 
             // label12
             // 
@@ -520,7 +520,7 @@ namespace IxbeLor
             this.m_tb_Swp_amp.Text = "-60.00";
             this.m_tb_Swp_amp.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.m_tb_Swp_amp.TextChanged += new System.EventHandler(this.m_tb_Swp_amp_TextChanged);
-            this.m_tb_Swp_amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Nagetive);
+            this.m_tb_Swp_amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Negative);
             // 
             // label17
             // 
@@ -618,7 +618,7 @@ namespace IxbeLor
             this.m_tb_Puls_Amp.Text = "-60.00";
             this.m_tb_Puls_Amp.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.m_tb_Puls_Amp.TextChanged += new System.EventHandler(this.m_tb_Puls_Amp_TextChanged);
-            this.m_tb_Puls_Amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Nagetive);
+            this.m_tb_Puls_Amp.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Number_Limit_Proc_Negative);
             // 
             // label24
             // 

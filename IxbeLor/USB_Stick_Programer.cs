@@ -16,11 +16,11 @@ namespace IxbeLor
     {
         const string EDIT_STR_END     = "结束";
         const string EDIT_STR_CYCLE   = "循环";
-        const string EDIT_STR_SINGNAL = "信号输出";
+        const string EDIT_STR_SIGNAL  = "信号输出";
         const string EDIT_STR_CW      = "单载波";
         const string EDIT_STR_SWEEP   = "扫频模式";
         const string EDIT_STR_PULS    = "脉冲调制";
-        const string EDIT_STR_UNKNOW  = "未知类型";
+        const string EDIT_STR_UNKNOWN = "未知类型";
 
         const double MaxFrequencyRange    = 6300;
         const double MinFrequencyRange    = 20;
@@ -135,7 +135,7 @@ namespace IxbeLor
                     Refresh_List_TimeOrder();
                     break;
                 case (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL:
-                    item.SubItems[1].Text = EDIT_STR_SINGNAL;
+                    item.SubItems[1].Text = EDIT_STR_SIGNAL;
                     string mod_str = "";
                     switch (m_Program_Selected.Config.modu)
                     {
@@ -165,7 +165,7 @@ namespace IxbeLor
                     Refresh_List_TimeOrder();
                     break;
                 default:
-                    item.SubItems[1].Text = EDIT_STR_UNKNOW;
+                    item.SubItems[1].Text = EDIT_STR_UNKNOWN;
                     Refresh_List_TimeOrder();
                     break;
             }
@@ -218,7 +218,7 @@ namespace IxbeLor
                 if (null != m_Prog_List)
                     if (m_Prog_List.Count > cur_idx)
                         m_Program_Selected = m_Prog_List[cur_idx];
-                Display_Paramaters(m_Program_Selected);
+                Display_Parameters(m_Program_Selected);
             }
         }
         private void Disp_Select(int idx)
@@ -340,7 +340,7 @@ namespace IxbeLor
         /// every parameter panel, and they return early, so the modulation, enable and time boxes
         /// keep their earlier contents.
         /// </summary>
-        private void Display_Paramaters( USB_Stick_Program para )
+        private void Display_Parameters( USB_Stick_Program para )
         {
             m_tb_Program_Type.SelectedIndex = para.Config.type;
             if (para.Config.type != (byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL)
@@ -1060,7 +1060,7 @@ namespace IxbeLor
             m_cmb_Sweep_Dir.SelectedIndex = 0;
         }
 
-        private void Number_Limit_Proc_Nagetive(object sender, KeyPressEventArgs e)//control the text box input: only able to write number, decimal point and minus
+        private void Number_Limit_Proc_Negative(object sender, KeyPressEventArgs e)//control the text box input: only able to write number, decimal point and minus
         {
             int e_KeyChar = e.KeyChar;
             // Control keys such as backspace, and Ctrl+C or Ctrl+V, pass through unfiltered.
