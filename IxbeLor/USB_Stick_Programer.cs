@@ -727,17 +727,17 @@ namespace IxbeLor
                 }
             }
 
-            int TempNum = 0;
+            int Row_Num = 0;
             foreach (var prog in m_Prog_List)
             {
-                // TempNum is 1-based, so it matches the row number shown to the user rather than
+                // Row_Num is 1-based, so it matches the row number shown to the user rather than
                 // the list index.
-                TempNum += 1;
+                Row_Num += 1;
                 if ( prog.Config.type.Equals((byte)ZENMETIX_TinyRFSG_ControlDll.USB_STICK_PROGRAM_TYPE.SIGNAL) )//judge if the time setting is in right range, from 1ms to 60s
                 {
                     if(prog.Config.time > MaxTimesequenceRange || prog.Config.time < MinTimesequenceRange)
                     {
-                        JudgeTheTimeSettingRange(TempNum, MaxTimesequenceRange, MinTimesequenceRange);
+                        JudgeTheTimeSettingRange(Row_Num, MaxTimesequenceRange, MinTimesequenceRange);
                         return;
                     }
                     // TimeAccuracy-3 is 0, so any fractional digits in the step time are rejected.
@@ -745,7 +745,7 @@ namespace IxbeLor
                     // check.
                     if(GetDecimalPointNum(prog.Config.time) > TimeAccuracy-3 )//judge if the time setting's accuracy is less than 1ms
                     {
-                        JudgeTheTimesequenceAccuracy(TempNum);
+                        JudgeTheTimesequenceAccuracy(Row_Num);
                         return;
                     }
 
@@ -753,22 +753,22 @@ namespace IxbeLor
                     {
                         if (prog.Config.sys_freq > MaxFrequencyRange || prog.Config.sys_freq < MinFrequencyRange)
                         {
-                            JudgeTheFreqRange(TempNum);
+                            JudgeTheFreqRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.sys_freq) > FrequencyAccuracy)
                         {
-                            JudgeTheFreqAccuracy(TempNum);
+                            JudgeTheFreqAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.amp > MaxAmpRange || prog.Config.amp < MinAmpRange)
                         {
-                            JudgeTheAmpRange(TempNum);
+                            JudgeTheAmpRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.amp) > AmpAccuracy)
                         {
-                            JudgeTheAmpAccuracy(TempNum);
+                            JudgeTheAmpAccuracy(Row_Num);
                             return;
                         }
                     }
@@ -776,63 +776,63 @@ namespace IxbeLor
                     {
                         if (prog.Config.sweep.f0 > MaxFrequencyRange || prog.Config.sweep.f0 < MinFrequencyRange)
                         {
-                            JudgeTheFreqRange(TempNum);
+                            JudgeTheFreqRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.sweep.f0) > FrequencyAccuracy)
                         {
-                            JudgeTheFreqAccuracy(TempNum);
+                            JudgeTheFreqAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.sweep.f1 > MaxFrequencyRange || prog.Config.sweep.f1 < MinFrequencyRange)
                         {
-                            JudgeTheFreqRange(TempNum);
+                            JudgeTheFreqRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.sweep.f1) > FrequencyAccuracy)
                         {
-                            JudgeTheFreqAccuracy(TempNum);
+                            JudgeTheFreqAccuracy(Row_Num);
                             return;
                         }
                         // The step frequency only has to be above 0 and up to the maximum
                         // frequency; it is not tied to f1-f0.
                         if (prog.Config.sweep.f_stp > MaxFrequencyRange || prog.Config.sweep.f_stp <= 0)
                         {
-                            MessageBox.Show("At row " + TempNum.ToString() + " the frequency need to more than 0MHz and less than " + MaxFrequencyRange.ToString() + "MHz pls change the frequency data, no writing!!\r\n在第" + TempNum.ToString() + "行, 频率参数需要大于0MHz并且小于" + MaxFrequencyRange.ToString() + "MHz,请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("At row " + Row_Num.ToString() + " the frequency need to more than 0MHz and less than " + MaxFrequencyRange.ToString() + "MHz pls change the frequency data, no writing!!\r\n在第" + Row_Num.ToString() + "行, 频率参数需要大于0MHz并且小于" + MaxFrequencyRange.ToString() + "MHz,请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.sweep.f_stp) > FrequencyAccuracy)
                         {
-                            JudgeTheFreqAccuracy(TempNum);
+                            JudgeTheFreqAccuracy(Row_Num);
                             return;
                         }
                         // The sweep must satisfy f0 < f1. Equal values are rejected as well,
                         // whatever the chosen direction.
                         if (prog.Config.sweep.f0 >= prog.Config.sweep.f1)
                         {
-                            MessageBox.Show("At row " + TempNum.ToString() + " the low frequency need less than high frequency, pls change the frequency data, no writing!!\r\n在第" + TempNum.ToString() + "行, 低端频率参数必须要小于高端频率参数, 请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("At row " + Row_Num.ToString() + " the low frequency need less than high frequency, pls change the frequency data, no writing!!\r\n在第" + Row_Num.ToString() + "行, 低端频率参数必须要小于高端频率参数, 请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
                         }
                         if (prog.Config.sweep.amp > MaxAmpRange || prog.Config.sweep.amp < MinAmpRange)
                         {
-                            JudgeTheAmpRange(TempNum);
+                            JudgeTheAmpRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.sweep.amp) > AmpAccuracy)
                         {
-                            JudgeTheAmpAccuracy(TempNum);
+                            JudgeTheAmpAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.sweep.stay < MinDwellRange || prog.Config.sweep.stay > MaxDwellRange)
                         {
-                            JudgeTheTimeSettingRange(TempNum, MaxDwellRange, MinDwellRange);
+                            JudgeTheTimeSettingRange(Row_Num, MaxDwellRange, MinDwellRange);
                             return;
                         }
                         // Dwell, pulse width and pulse cycle allow up to 3 decimals of ms. For
                         // example, 0.125 ms passes and 0.1255 is rejected.
                         if (GetDecimalPointNum(prog.Config.sweep.stay) > TimeAccuracy)
                         {
-                            JudgeTheTimeSettingAccuracy(TempNum);
+                            JudgeTheTimeSettingAccuracy(Row_Num);
                             return;
                         }
                     }
@@ -840,49 +840,49 @@ namespace IxbeLor
                     {
                         if (prog.Config.puls.f > MaxFrequencyRange || prog.Config.puls.f < MinFrequencyRange)
                         {
-                            JudgeTheFreqRange(TempNum);
+                            JudgeTheFreqRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.puls.f) > FrequencyAccuracy)
                         {
-                            JudgeTheFreqAccuracy(TempNum);
+                            JudgeTheFreqAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.puls.amp > MaxAmpRange || prog.Config.puls.amp < MinAmpRange)
                         {
-                            JudgeTheAmpRange(TempNum);
+                            JudgeTheAmpRange(Row_Num);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.puls.amp) > AmpAccuracy)
                         {
-                            JudgeTheAmpAccuracy(TempNum);
+                            JudgeTheAmpAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.puls.P < MinPulseWidthRange || prog.Config.puls.P > MaxPulseWidthRange)
                         {
-                            JudgeTheTimeSettingRange(TempNum, MaxPulseWidthRange, MinPulseWidthRange);
+                            JudgeTheTimeSettingRange(Row_Num, MaxPulseWidthRange, MinPulseWidthRange);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.puls.P) > TimeAccuracy)
                         {
-                            JudgeTheTimeSettingAccuracy(TempNum);
+                            JudgeTheTimeSettingAccuracy(Row_Num);
                             return;
                         }
                         if (prog.Config.puls.Cycle < MinPulseCycleRange || prog.Config.puls.Cycle > MaxPulseCycleRange)
                         {
-                            JudgeTheTimeSettingRange(TempNum, MaxPulseCycleRange, MinPulseCycleRange);
+                            JudgeTheTimeSettingRange(Row_Num, MaxPulseCycleRange, MinPulseCycleRange);
                             return;
                         }
                         if (GetDecimalPointNum(prog.Config.puls.Cycle) > TimeAccuracy)
                         {
-                            JudgeTheTimeSettingAccuracy(TempNum);
+                            JudgeTheTimeSettingAccuracy(Row_Num);
                             return;
                         }
                         // The pulse width must be strictly less than the cycle. For example, P=1,
                         // Cycle=1 is rejected, but P=1, Cycle=2 (the default) passes.
                         if (prog.Config.puls.P >= prog.Config.puls.Cycle)
                         {
-                            MessageBox.Show("At row " + TempNum.ToString() + " the pulse width need less than pulse cyclepls change the puls data, no writing!!\r\n在第" + TempNum.ToString() + "行, 脉冲宽度必须小于脉冲周期, 请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("At row " + Row_Num.ToString() + " the pulse width need less than pulse cyclepls change the puls data, no writing!!\r\n在第" + Row_Num.ToString() + "行, 脉冲宽度必须小于脉冲周期, 请重新修改参数, 现在无法写入!!", "Write Device(向设备写入)", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
                         }
                     }
